@@ -82,7 +82,7 @@ public class menuController : MonoBehaviour
 		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
 
 		if (PlayerPrefs.GetString ("mode", "buttons") == "buttons") {
-			check.rectTransform.localPosition = new Vector3 (215, -45, 0);
+			check.rectTransform.localPosition = new Vector3 (315, -45, 0);
 		}
 		else {
 			check.rectTransform.localPosition = new Vector3 (210, -45, 0);
@@ -435,6 +435,12 @@ public class menuController : MonoBehaviour
 	
 	public void rewardVideoButton ()
 	{
+		if (AdsManager.Instance.hasRewardedVideo) {
+			AdsManager.Instance.RewardedVideoAd (() => addreward = true);
+		} else {
+			noVideoText.enabled = true;
+			Invoke ("disable", 3);
+		}
 	}
 	
 	void addcar ()
@@ -478,6 +484,7 @@ public class menuController : MonoBehaviour
 			lockText.enabled = false;
 			playBtn.SetActive (true);
 		}
+		videoButton.SetActive (lockText.enabled);
 	}
 	
 	
