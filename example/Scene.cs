@@ -63,12 +63,13 @@ public class Scene
 			}
 		}
 
-		// Placed as in the scene: the first car shown, the no-video text off, the level pages and
-		// their lock buttons inside level selection, the control choice inside settings.
+		// Placed as in the scene: the first car shown, the no-video text and loading image off, the
+		// level pages and their lock buttons inside level selection, the control choice inside settings.
 		foreach (GameObject car in menu.cars.Skip (1)) {
 			car.SetActive (false);
 		}
 		menu.noVideoText.enabled = false;
+		menu.loadingImage.SetActive (false);
 		menu.levelSelectionDg2.SetActive (false);
 		menu.levelSelectionDg3.SetActive (false);
 		foreach (GameObject o in GameObject.scene) {
