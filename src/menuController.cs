@@ -79,7 +79,7 @@ public class menuController : MonoBehaviour
 
 		Time.timeScale = 1;
 
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		if (PlayerPrefs.GetString ("mode", "buttons") == "buttons") {
 			check.rectTransform.localPosition = new Vector3 (315, -45, 0);
